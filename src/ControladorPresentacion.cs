@@ -18,12 +18,13 @@ public class ControladorPresentacion : MonoBehaviour
 	
 	void Awake () 
 	{
+		botonJugar = GameObject.Find( "BotonJugar" );
 	}
 	
 	void Start () 
 	{
 		botonApretado = false;
-		GameManager.crearBanner();
+		GameAds.mostrarBanner();
 		animation.Play();
 		StartCoroutine( RecuperarDatos.instancia.getAds( string.Empty ) );
 	}
