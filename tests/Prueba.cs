@@ -10,6 +10,8 @@ using Xunit;
 /// </summary>
 public abstract class Prueba
 {
+	protected static readonly string SERVIDOR = "file://" + Path.GetFullPath( Path.Combine( AppContext.BaseDirectory , "../../../../stubs/servidor/" ) );
+
 	protected Prueba()
 	{
 		Mundo.nuevaEscena();
@@ -18,6 +20,22 @@ public abstract class Prueba
 		GameManager.ayudaPista = GameManager.ayuda50 = GameManager.ayudaComodin = 0;
 		ControladorCamara.POSICION_ACTUAL = 0;
 		GooglePlayGames.PlayGamesPlatform.rechazar = false;
+	}
+
+	/// <summary>
+	/// The title scene, built and woken as the example starts it.
+	/// </summary>
+	protected static void escena( string servidor = null )
+	{
+		EscenaTitulo.construir( servidor ?? SERVIDOR );
+	}
+
+	protected static void ejecutar( params string[] ordenes )
+	{
+		foreach( string orden in ordenes )
+		{
+			Assert.True( Program.ejecutar( orden ) , orden );
+		}
 	}
 
 	/// <summary>
