@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The host's part: builds the title scene as Unity would load it, wakes it and points the game at
-/// its server. No game logic here.
+/// The host's part: builds the title scene as Unity would load it and registers the prefabs it
+/// loads from Resources, wakes it and points the game at its server. No game logic here.
 /// </summary>
 public static class EscenaTitulo
 {
@@ -59,8 +59,77 @@ public static class EscenaTitulo
 
 		objeto( "BannerStore" , 10 , 4 ).AddComponent<Animation>().agregarClip( "moverBannerStore" , 0.3f );
 
+		Resources.registrar( "fondoNegro" , () =>
+		{
+			GameObject o = objeto( "fondoNegro" , 0 , 0 );
+			o.AddComponent<SpriteRenderer>().sprite = new Sprite();
+			o.AddComponent<Animation>().agregarClip( "fondoNegro" , 0.3f , "destruir" );
+			o.AddComponent<FondoNegro>();
+			return o;
+		} );
+		// The settings popup's own script is not part of this code: a blank placeholder.
+		Resources.registrar( "Pausa" , () =>
+		{
+			GameObject o = objeto( "Pausa" , 0 , 0 );
+			o.tag = "PopupSettings";
+			return o;
+		} );
+		Resources.registrar( "Store" , () =>
+		{
+			GameObject o = popup( "abrirStore" );
+			objeto( "saldoDisponible" , 0 , 3 , o ).AddComponent<TextMesh>();
+			objeto( "mensaje" , 0 , 2 , o ).AddComponent<TextMesh>();
+			bloque( o , "Pistas" , "Pistas" , -4 , 50 , 3 );
+			bloque( o , "50" , "50/50" , 0 , 30 , 2 );
+			bloque( o , "Comodin" , "Comodin" , 4 , 40 , 1 );
+			boton( "cerrarStore" , 6 , 2 , o ).tag = "CerrarStore";
+			ControladorStore store = o.AddComponent<ControladorStore>();
+			store.sonidoMonedas = sonido( "sonidoMonedas" );
+			store.sonidoError = sonido( "sonidoError" );
+			return o;
+		} );
+		Resources.registrar( "PopupSalir" , () =>
+		{
+			GameObject o = popup( "popupSalir" );
+			boton( "botonContinuar" , -2 , 3 , o );
+			boton( "botonSalir" , 2 , 3 , o );
+			o.AddComponent<ControladorPopupSalir>();
+			return o;
+		} );
+		Resources.registrar( "PopupError" , () =>
+		{
+			GameObject o = popup( "popupError" );
+			boton( "cerrarError" , 0 , 3 , o ).tag = "CerrarError";
+			o.AddComponent<ErrorHandler>().sonidoGenerico = sonido( "sonidoBoton" );
+			return o;
+		} );
+
 		Mundo.despertar();
 		GameManager.urlWebServer = urlServidor;
+	}
+
+	/// <summary>
+	/// A popup's root with its opening clip.
+	/// </summary>
+	static GameObject popup( string clip )
+	{
+		GameObject o = objeto( "popup" , 0 , 0 );
+		o.AddComponent<Animation>().agregarClip( clip , 0.3f );
+		return o;
+	}
+
+	/// <summary>
+	/// A store block of its tipo, price and amount, holding its button "canjear" + nombre.
+	/// </summary>
+	static void bloque( GameObject store , string nombre , string tipo , float x , int precio , int cantidad )
+	{
+		GameObject o = objeto( "Bloque" + nombre , x , 1 , store );
+		o.tag = "BloqueStore";
+		BloqueStore bloqueStore = o.AddComponent<BloqueStore>();
+		bloqueStore.tipo = tipo;
+		bloqueStore.precio = precio;
+		bloqueStore.cantidad = cantidad;
+		boton( "canjear" + nombre , x , 1 , o ).tag = "BotonCanjear";
 	}
 
 	static GameObject objeto( string nombre , float x , float y , GameObject padre = null )

@@ -64,8 +64,16 @@ public static class Program
 					Mundo.avanzarCuadro( CUADRO );
 				}
 				break;
+			case "abrir" :
+				UnityEngine.Object prefab = Resources.Load( argumento );
+				if( prefab == null )
+				{
+					return no( "no hay ningun prefab llamado \"" + argumento + "\" (Store, PopupSalir, PopupError)" );
+				}
+				UnityEngine.Object.Instantiate( prefab );
+				break;
 			default :
-				return no( "orden desconocida \"" + partes[ 0 ] + "\" (tocar NOMBRE, tecla Space|Escape, esperar SEGUNDOS)" );
+				return no( "orden desconocida \"" + partes[ 0 ] + "\" (tocar NOMBRE, tecla Space|Escape, esperar SEGUNDOS, abrir NOMBRE)" );
 		}
 		Mundo.avanzarCuadro( CUADRO );
 		return true;
@@ -104,6 +112,11 @@ public static class Program
 		foreach( TextMesh t in UnityEngine.Object.FindObjectsOfType<TextMesh>().Where( t => !string.IsNullOrEmpty( t.text ) ) )
 		{
 			Console.WriteLine( "  " + t.gameObject.name + ": " + t.text );
+		}
+		string abiertos = string.Join( ", " , UnityEngine.Object.FindObjectsOfType<Transform>().Where( t => t.parent == null && t.gameObject.name.EndsWith( "(Clone)" ) ).Select( t => t.gameObject.name ) );
+		if( abiertos.Length > 0 )
+		{
+			Console.WriteLine( "  abiertos: " + abiertos );
 		}
 	}
 }
