@@ -105,13 +105,11 @@ public static class Program
 		Console.WriteLine( "camara x=" + Camera.main.transform.position.x + " | puntaje " + GameManager.puntaje + " | monedas " + GameManager.monedas +
 			" | pistas " + GameManager.ayudaPista + " | 50/50 " + GameManager.ayuda50 + " | comodin " + GameManager.ayudaComodin +
 			" | logueado " + sino( GameManager.logueado ) + " | popup " + sino( GameManager.popup ) + " | clicks " + sino( GameManager.clickHabilitado ) );
-		foreach( GUIText t in UnityEngine.Object.FindObjectsOfType<GUIText>().Where( t => !string.IsNullOrEmpty( t.text ) ) )
+		var textos = UnityEngine.Object.FindObjectsOfType<GUIText>().Select( t => ( t.gameObject.name , t.text ) )
+			.Concat( UnityEngine.Object.FindObjectsOfType<TextMesh>().Select( t => ( t.gameObject.name , t.text ) ) );
+		foreach( var ( nombre , texto ) in textos.Where( t => !string.IsNullOrEmpty( t.text ) ) )
 		{
-			Console.WriteLine( "  " + t.gameObject.name + ": " + t.text );
-		}
-		foreach( TextMesh t in UnityEngine.Object.FindObjectsOfType<TextMesh>().Where( t => !string.IsNullOrEmpty( t.text ) ) )
-		{
-			Console.WriteLine( "  " + t.gameObject.name + ": " + t.text );
+			Console.WriteLine( "  " + nombre + ": " + texto );
 		}
 		string abiertos = string.Join( ", " , UnityEngine.Object.FindObjectsOfType<Transform>().Where( t => t.parent == null && t.gameObject.name.EndsWith( "(Clone)" ) ).Select( t => t.gameObject.name ) );
 		if( abiertos.Length > 0 )
