@@ -338,7 +338,7 @@ namespace UnityEngine
 		/// </summary>
 		public static RaycastHit2D Raycast( Vector2 punto , Vector2 direccion )
 		{
-			Collider2D golpe = Enumerable.Reverse( Mundo.activos() ).SelectMany( g => g.componentes.OfType<Collider2D>() ).FirstOrDefault( c =>
+			Collider2D golpe = Object.FindObjectsOfType<Collider2D>().Reverse().FirstOrDefault( c =>
 				Math.Abs( punto.x - c.transform.position.x ) <= c.size.x / 2 && Math.Abs( punto.y - c.transform.position.y ) <= c.size.y / 2 );
 			return new RaycastHit2D { collider = golpe };
 		}
@@ -510,7 +510,7 @@ namespace UnityEngine
 			float paso = segundos * Time.timeScale;
 			cuadro++;
 			tiempo += paso;
-			List<MonoBehaviour> scripts = activos().SelectMany( g => g.componentes.OfType<MonoBehaviour>() ).Where( c => c.despierto ).ToList();
+			List<MonoBehaviour> scripts = Object.FindObjectsOfType<MonoBehaviour>().Where( c => c.despierto ).ToList();
 			foreach( MonoBehaviour c in scripts.Where( c => !c.iniciado ).ToList() )
 			{
 				c.iniciado = true;
