@@ -46,7 +46,7 @@ public class ControladorPresentacion : MonoBehaviour
 	
 	void Update () 
 	{
-		if( Input.GetKey(KeyCode.Space) )
+		if( Input.GetKey(KeyCode.Space) && !botonApretado )
 		{
 			// Space key acts as a desktop shortcut for the play button.
 			StartCoroutine( boton( GameObject.Find("BotonJugar"), "mostrarPantallaNiveles" ) );

@@ -50,7 +50,7 @@ public class ControladorSettings : MonoBehaviour
 			{
 				// Scaling speed and wait by Time.timeScale keeps the press animation at normal
 				// pace when the game is slowed or paused; a timeScale of 0 would divide by zero.
-				o.animation["boton"].speed /= Time.timeScale;
+				o.animation["boton"].speed = 1 / Time.timeScale;
 				o.animation.Play("boton");
 				yield return new WaitForSeconds( o.animation["boton"].length * Time.timeScale );
 				pantallaSettings = Instantiate( Resources.Load( "Pausa" )) as GameObject;

@@ -11,6 +11,7 @@ public class ControladorStore : MonoBehaviour {
 	public AudioClip	sonidoError;
 	
 	private bool 		botonApretado;
+	private bool 		cerrando;
 	private GameObject	botonCanjear;
 	
 	private GameObject 	saldoDisponible;
@@ -39,8 +40,8 @@ public class ControladorStore : MonoBehaviour {
 	
 	void Update () 
 	{
-		// Escape is the Android back key; GetKey fires every frame it is held, so cerrarStore can
-		// start more than once.
+		// Escape is the Android back key; GetKey fires every frame it is held, and cerrarStore runs
+		// only the first time.
 		if( Input.GetKey(KeyCode.Escape) )
 		{
 			StartCoroutine( cerrarStore() );
@@ -76,7 +77,7 @@ public class ControladorStore : MonoBehaviour {
 		botonApretado = true;
 		if( o.GetComponent<Animation>() )
 		{
-			o.animation["boton"].speed /= Time.timeScale;
+			o.animation["boton"].speed = 1 / Time.timeScale;
 			o.animation.Play("boton");
 			yield return new WaitForSeconds( o.animation["boton"].length * Time.timeScale);
 		}
@@ -131,6 +132,11 @@ public class ControladorStore : MonoBehaviour {
 	
 	IEnumerator cerrarStore()
 	{
+		if( cerrando )
+		{
+			yield break;
+		}
+		cerrando = true;
 		animation["abrirStore"].speed = -1;
 		animation["abrirStore"].normalizedTime = 1;
 		animation.Play("abrirStore");

@@ -42,7 +42,7 @@ public class ErrorHandler : MonoBehaviour {
 		ReproducirSonido.sonido( sonidoGenerico , transform.position );
 		// Speed and wait are scaled by Time.timeScale so the press looks normal while the game is
 		// slowed; timeScale 0 divides by zero.
-		o.animation["boton"].speed /= Time.timeScale;
+		o.animation["boton"].speed = 1 / Time.timeScale;
 		o.animation.Play("boton");
 		yield return new WaitForSeconds( o.animation["boton"].length * Time.timeScale);
 		if( funcion != null )

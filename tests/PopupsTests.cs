@@ -46,13 +46,16 @@ public class PopupsTests : Prueba
 	[Theory]
 	[InlineData( "tocar cerrarStore" )]
 	[InlineData( "tecla Escape" )]
-	public void J6_cerrar_la_tienda( string orden )
+	[InlineData( "tecla Escape" , "tecla Escape" )]
+	public void J6_cerrar_la_tienda( params string[] ordenes )
 	{
 		escena();
 		ejecutar( "abrir Store" );
 		GameManager.popup = true;
 		GameManager.clickHabilitado = false;
-		ejecutar( orden , "esperar 0.6" );
+		ejecutar( ordenes );
+		Mundo.avanzarCuadro( 0.5f );
+		ejecutar( "esperar 0.6" );
 		Assert.NotNull( GameObject.Find( "BotonSettings" ) );
 		Assert.False( GameManager.popup );
 		Assert.True( GameManager.clickHabilitado );

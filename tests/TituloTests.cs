@@ -29,13 +29,13 @@ public class TituloTests : Prueba
 	}
 
 	[Theory]
-	[InlineData( "tocar BotonJugar" , 10 )]
-	[InlineData( "tecla Space" , 10 )]
-	[InlineData( "tocar BotonMasJuegos" , -10 )]
-	public void J2_J3_botones_mueven_la_camara( string orden , int x )
+	[InlineData( 10 , "tocar BotonJugar" )]
+	[InlineData( 10 , "tecla Space" , "tecla Space" )]
+	[InlineData( -10 , "tocar BotonMasJuegos" )]
+	public void J2_J3_botones_mueven_la_camara( int x , params string[] ordenes )
 	{
 		escena();
-		Assert.Contains( "sonido: sonidoBoton" , salida( () => ejecutar( orden ) ) );
+		Assert.Single( salida( () => ejecutar( ordenes ) ).Split( '\n' ) , l => l == "sonido: sonidoBoton" );
 		Assert.Equal( 0 , Camera.main.transform.position.x );
 		ejecutar( "esperar 0.5" );
 		Assert.Equal( x , Camera.main.transform.position.x );
