@@ -4,7 +4,7 @@ using Xunit;
 public class EstadoTests : Prueba
 {
 	[Fact]
-	public void J10_anuncios()
+	public void anuncios()
 	{
 		new GameObject( "GameManager" ).AddComponent<GameAds>();
 		Mundo.despertar();
@@ -22,7 +22,7 @@ public class EstadoTests : Prueba
 	}
 
 	[Fact]
-	public void J11_estado_del_juego()
+	public void estado_del_juego()
 	{
 		PlayerPrefs.SetInt( "puntaje" , 2000000 );
 		PlayerPrefs.SetInt( "monedas" , 75 );

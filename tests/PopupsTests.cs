@@ -6,7 +6,7 @@ public class PopupsTests : Prueba
 	static string texto( string nombre ) => GameObject.Find( nombre ).GetComponent<TextMesh>().text;
 
 	[Fact]
-	public void J5_ajustes_abre_una_sola_pausa()
+	public void ajustes_abre_una_sola_pausa()
 	{
 		escena();
 		ejecutar( "tocar BotonSettings" , "esperar 0.3" );
@@ -18,7 +18,7 @@ public class PopupsTests : Prueba
 	}
 
 	[Fact]
-	public void J6_canjes_de_la_tienda()
+	public void canjes_de_la_tienda()
 	{
 		PlayerPrefs.SetInt( "monedas" , 120 );
 		escena();
@@ -47,7 +47,7 @@ public class PopupsTests : Prueba
 	[InlineData( "tocar cerrarStore" )]
 	[InlineData( "tecla Escape" )]
 	[InlineData( "tecla Escape" , "tecla Escape" )]
-	public void J6_cerrar_la_tienda( params string[] ordenes )
+	public void cerrar_la_tienda( params string[] ordenes )
 	{
 		escena();
 		ejecutar( "abrir Store" );
@@ -64,7 +64,7 @@ public class PopupsTests : Prueba
 	}
 
 	[Fact]
-	public void J7_continuar_o_salir()
+	public void continuar_o_salir()
 	{
 		PlayerPrefs.SetInt( "puntaje" , 500 );
 		escena();
@@ -86,7 +86,7 @@ public class PopupsTests : Prueba
 	}
 
 	[Fact]
-	public void J8_cerrar_error_vuelve_la_camara_a_cero()
+	public void cerrar_error_vuelve_la_camara_a_cero()
 	{
 		escena();
 		ejecutar( "tocar BotonJugar" , "esperar 0.5" , "abrir PopupError" , "tocar cerrarError" , "esperar 1" );
@@ -95,7 +95,7 @@ public class PopupsTests : Prueba
 	}
 
 	[Fact]
-	public void J9_fondo_negro_cubre_la_pantalla_hasta_su_cierre()
+	public void fondo_negro_cubre_la_pantalla_hasta_su_cierre()
 	{
 		escena();
 		ejecutar( "tocar BotonJugar" , "esperar 0.5" , "abrir PopupSalir" , "esperar 1" );

@@ -9,7 +9,7 @@ public class TituloTests : Prueba
 	static string textoEstado() => GameObject.Find( "textoEstado" ).guiText.text;
 
 	[Fact]
-	public void J1_titulo()
+	public void pantalla_de_titulo()
 	{
 		escena();
 		string s = salida( () => ejecutar( "esperar 1" ) );
@@ -20,7 +20,7 @@ public class TituloTests : Prueba
 	}
 
 	[Fact]
-	public void J1_servidor_inalcanzable_no_guarda_nada()
+	public void servidor_inalcanzable_no_guarda_nada()
 	{
 		escena( "http://127.0.0.1:1/" );
 		ejecutar( "esperar 1" );
@@ -32,7 +32,7 @@ public class TituloTests : Prueba
 	[InlineData( 10 , "tocar BotonJugar" )]
 	[InlineData( 10 , "tecla Space" , "tecla Space" )]
 	[InlineData( -10 , "tocar BotonMasJuegos" )]
-	public void J2_J3_botones_mueven_la_camara( int x , params string[] ordenes )
+	public void botones_mueven_la_camara( int x , params string[] ordenes )
 	{
 		escena();
 		Assert.Single( salida( () => ejecutar( ordenes ) ).Split( '\n' ) , l => l == "sonido: sonidoBoton" );
@@ -43,7 +43,7 @@ public class TituloTests : Prueba
 	}
 
 	[Fact]
-	public void J4_iniciar_y_cerrar_sesion()
+	public void iniciar_y_cerrar_sesion()
 	{
 		escena();
 		ejecutar( "esperar 0.6" );
@@ -60,7 +60,7 @@ public class TituloTests : Prueba
 	}
 
 	[Fact]
-	public void J4_inicio_rechazado()
+	public void inicio_rechazado()
 	{
 		GooglePlayGames.PlayGamesPlatform.rechazar = true;
 		escena();
@@ -72,7 +72,7 @@ public class TituloTests : Prueba
 	}
 
 	[Fact]
-	public void J12_vuelta_al_titulo()
+	public void vuelta_al_titulo()
 	{
 		escena();
 		ejecutar( "esperar 1" );
