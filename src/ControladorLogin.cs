@@ -116,13 +116,13 @@ public class ControladorLogin : MonoBehaviour {
 					textoEstado.guiText.text = "Perfecto!";
 					PlayerPrefs.SetInt("aceptaLogueo", 1);
 					GameManager.logueado = true;
-					Invoke("resetearTexto", 2);
+					Invoke("resetearTexto", GameManager.DURACION_CARTEL);
 			    }else
 				{
 					textoEstado.guiText.text = string.Empty;
 					PlayerPrefs.SetInt("aceptaLogueo", 0);
 					GameManager.logueado = false;
-					Invoke("resetearTexto", 2);
+					Invoke("resetearTexto", GameManager.DURACION_CARTEL);
 				}
 			    
 				determinarEstado();

@@ -203,7 +203,7 @@ public class ControladorStore : MonoBehaviour {
 		TextMesh tm = mensaje.GetComponent<TextMesh>();
 		mensaje.SetActive(true);
 		tm.text = texto;
-		yield return new WaitForSeconds(2);
+		yield return new WaitForSeconds(GameManager.DURACION_CARTEL);
 		tm.text = string.Empty;
 		mensaje.SetActive(false);
 	}
