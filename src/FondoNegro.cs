@@ -28,7 +28,7 @@ public class FondoNegro : MonoBehaviour {
 		transform.localScale = new Vector3( worldScreenWidth / width , worldScreenHeight / height , 1 );
 		// Centred on the camera's current horizontal position so it covers whichever screen is
 		// showing.
-		transform.position = new Vector3( ( ControladorCamara.POSICION_ACTUAL ) , 0f );
+		transform.position = new Vector3( ControladorCamara.POSICION_ACTUAL , 0f );
 	}
 	
 	private void mostrar()

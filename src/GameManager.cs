@@ -112,11 +112,9 @@ public class GameManager : MonoBehaviour {
 		GUIText[] labels = FindObjectsOfType<GUIText>();
       	foreach (GUIText label in labels) 
 		{
-			int size = label.fontSize;
 			// Font sizes are scaled from an 800-pixel-wide reference; for example size 20 on a
 			// 1080-wide screen becomes 27. Each call scales again, so repeated calls compound.
-			int setSize = Screen.width * size / 800;
-			label.fontSize = setSize;
+			label.fontSize = Screen.width * label.fontSize / 800;
       	}
 	}
 }
